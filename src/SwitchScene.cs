@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SwitchScene : MonoBehaviour
+{
+	// Use this for initialization
+	private void Start()
+	{
+		// Opens the start menu and switches to menu music when this scene starts.
+		SingeltonBase<MenuManager>.Instance.StartMenu();
+		SingeltonBase<SoundManager>.Instance.setGameLevelSounds(GameManager.SoundState.MENUSOUND);
+	}
+}
