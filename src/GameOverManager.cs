@@ -37,6 +37,8 @@ public class GameOverManager : MonoBehaviour
 								UserPrefs.Save ();
 						}
 						if (state == LevelState.LEVELCOMPLETE) {
+								// The mode's variants follow LEVEL_COMPLETE and LEVEL_FAIL in the order of ModeType.
+								SingeltonBase<GameManager>.Instance.GA_EVENTS (GameManager.GA_EVENTS_STATES.LEVEL_COMPLETE + (int)Variables.currentModeType);
 								Variables.rateCount++;
 
 								// The rating prompt appears every third completed level until
@@ -48,6 +50,7 @@ public class GameOverManager : MonoBehaviour
 										SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.LEVELCOMPLETIONSOUND, GameManager.GameState.LEVELCOMPLETE);
 								}
 						} else if (state == LevelState.LEVELFAIL) {
+								SingeltonBase<GameManager>.Instance.GA_EVENTS (GameManager.GA_EVENTS_STATES.LEVEL_FAIL + (int)Variables.currentModeType);
 								SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.LEVELFAIL, GameManager.GameState.LEVELFAIL);
 						}
 				}

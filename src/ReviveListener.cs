@@ -75,6 +75,7 @@ public class ReviveListener : MonoBehaviour
         isReviveButtonPressed = true;
         GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
         setVideoVariables();
+        SingeltonBase<AdsManager>.Instance.ShowRewardedVideo();
     }
 
     private void setVideoVariables()
