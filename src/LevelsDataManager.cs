@@ -114,6 +114,7 @@ public class LevelsDataManager : SingletonForScripts<LevelsDataManager>
         References references = SingletonForScripts<References>.Instance;
         references._player.transform.position = stablePointsForPlayer[playerPositionPerLevel].position;
         references._player.transform.rotation = stablePointsForPlayer[playerPositionPerLevel].rotation;
+        references._playerController.playerAnimation.IdleAnimation();
         for (int i = 0; i < references.AllNPCRefernces.Length; i++)
         {
             references.AllNPCRefernces[i].GetComponent<AINPC>().BackToStall(stablePointsForPlayer[RivalStall(i)]);

@@ -163,7 +163,8 @@ namespace UnityEngine
                 if (script.started || !script.isActiveAndEnabled)
                     continue;
                 script.started = true;
-                if (Call(script, "Start", null) is IEnumerator routine)
+                MethodInfo start = Find(script.GetType(), "Start");
+                if (start != null && Invoke(script, start, null) is IEnumerator routine)
                     StartCoroutine(script, routine, null);
             }
         }
