@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -79,19 +80,23 @@ public static class Host
     }
 
     /// <summary>
-    /// The game's static values go back to what a new process would have.
+    /// The game's static values go back to what a new process would have: their first values,
+    /// taken at the first launch, before any script ran (a type initializer cannot be run again).
     /// </summary>
+    static Dictionary<FieldInfo, object> initial;
+
     static void ResetStatics()
     {
-        foreach (Type type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-        {
-            FieldInfo[] fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(f => !f.IsLiteral).ToArray();
-            if (fields.Any(f => f.IsInitOnly))
-                continue;
-            foreach (FieldInfo field in fields)
-                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        if (initial == null)
+            initial = typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => Copy(f.GetValue(null)));
+        foreach (KeyValuePair<FieldInfo, object> field in initial)
+            field.Key.SetValue(null, Copy(field.Value));
+    }
+
+    static object Copy(object value)
+    {
+        return value is Array array ? array.Clone() : value;
     }
 }
