@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The menu screens in order (the mode choice, then the level menu), each shown with its game
@@ -61,6 +62,11 @@ public class MenuManager : SingeltonBase<MenuManager>
         menus[currentMenu].SetActive(false);
         currentMenu = index;
         menus[currentMenu].SetActive(true);
+        // Only the reward refreshes the coin label, so a screen shows the saved coins on entry.
+        if (GameObject.FindWithTag("TotalCoins"))
+        {
+            GameObject.FindWithTag("TotalCoins").GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
+        }
         SingeltonBase<GameManager>.Instance.ChangeState(menuStates[currentMenu]);
     }
 

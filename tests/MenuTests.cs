@@ -210,6 +210,7 @@ public class MenuTests
         Host.Launch("menu");
         ToLevelMenu();
         Play.Type("wait 1");
+        Assert.Contains("text=\"200\"", Show("lbl_TotalCoins"));
         Assert.DoesNotContain("Lock", Show("Level2"));
         Assert.Matches("fill=0\\.[1-6]", Show("Level2"));
         Play.Type("click btn_Settings", "wait 1");
