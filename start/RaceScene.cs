@@ -116,7 +116,6 @@ public static class RaceScene
         cam.AddComponent<Rigidbody>().isKinematic = true;
         CameraCollisionController collision = cam.AddComponent<CameraCollisionController>();
         collision.cameraBodyTransform = Make.World("CameraBody", cam.transform.position, cam.transform).transform;
-        collision.cameraBodyUpTranform = Make.World("CameraUp", cam.transform.position + new Vector3(0f, 2f, -2f), cam.transform).transform;
         collision.cameraBodyCloseUpTransform = Make.World("CloseUp", cam.transform.position + new Vector3(0f, -1f, 3f), cam.transform).transform;
         collision.cameraBodyCloseUpTransform.localEulerAngles = new Vector3(10f, 0f, 0f);
         CameraDistanceController distance = cam.AddComponent<CameraDistanceController>();
@@ -139,7 +138,7 @@ public static class RaceScene
             return zone;
         });
 
-        Zone("TiltTutorial", 25f, 1f).AddComponent<TiltTutorial>();
+        Zone("TiltTutorialTrigger", 25f, 1f).AddComponent<TiltTutorial>();
         Zone("PerfectJumpZone", 60f, 10f).AddComponent<PerfectJump>();
         for (int i = 0; i < 5; i++)
         {

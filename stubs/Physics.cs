@@ -42,6 +42,11 @@ namespace UnityEngine
             max = center + size / 2f;
         }
 
+        public bool Contains(Vector3 point)
+        {
+            return Intersects(new Bounds(point, Vector3.zero));
+        }
+
         public bool Intersects(Bounds other)
         {
             return min.x <= other.max.x && max.x >= other.min.x
@@ -201,7 +206,8 @@ namespace UnityEngine
             bool hit = false;
             foreach (Collider c in Live())
             {
-                if (Slab(ray, c.bounds, out float distance, out Vector3 normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
+                // A ray that starts inside a box does not hit it.
+                if (!c.bounds.Contains(ray.origin) && Slab(ray, c.bounds, out float distance, out Vector3 normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
                 {
                     hit = true;
                     hitInfo = new RaycastHit { point = ray.GetPoint(distance), normal = normal, distance = distance, collider = c };
