@@ -75,11 +75,6 @@ namespace UnityEngine
                 MoveTo(name);
         }
 
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out bool value) && value;
-        }
-
         public void SetFloat(string name, float value)
         {
             floats[name] = value;

@@ -15,8 +15,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-
         /// <summary>
         /// t is clamped to 0..1.
         /// </summary>
@@ -24,36 +22,6 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
-
-        public static Vector2 operator +(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x - b.x, a.y - b.y);
-        }
-
-        public static Vector2 operator *(Vector2 a, float d)
-        {
-            return new Vector2(a.x * d, a.y * d);
-        }
-
-        /// <summary>
-        /// Equal when closer than 1e-5.
-        /// </summary>
-        public static bool operator ==(Vector2 a, Vector2 b)
-        {
-            float dx = a.x - b.x;
-            float dy = a.y - b.y;
-            return dx * dx + dy * dy < 1e-10f;
-        }
-
-        public static bool operator !=(Vector2 a, Vector2 b)
-        {
-            return !(a == b);
         }
 
         public static implicit operator Vector3(Vector2 v)
@@ -64,16 +32,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(x, y);
         }
     }
 
@@ -100,12 +58,8 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
-
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
         /// <summary>
@@ -393,11 +347,6 @@ namespace UnityEngine
             return (float)Math.Sin(f);
         }
 
-        public static float Cos(float f)
-        {
-            return (float)Math.Cos(f);
-        }
-
         public static float Tan(float f)
         {
             return (float)Math.Tan(f);
@@ -411,24 +360,6 @@ namespace UnityEngine
         public static float Min(float a, float b)
         {
             return a < b ? a : b;
-        }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static float Sqrt(float f)
-        {
-            return (float)Math.Sqrt(f);
-        }
-
-        /// <summary>
-        /// Equal to within a millionth of the larger size.
-        /// </summary>
-        public static bool Approximately(float a, float b)
-        {
-            return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
         }
 
         public static float MoveTowards(float current, float target, float maxDelta)
@@ -445,9 +376,6 @@ namespace UnityEngine
     {
         private static readonly System.Random random = new System.Random();
 
-        /// <summary>
-        /// A number in 0..1, both ends included.
-        /// </summary>
         public static float value { get { return (float)random.NextDouble(); } }
 
         public static Vector3 insideUnitSphere

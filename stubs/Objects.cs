@@ -89,11 +89,6 @@ namespace UnityEngine
             return Resources.Instantiate(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Resources.Instantiate(original, null, null);
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
@@ -360,11 +355,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine, null);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, null), methodName);
-        }
-
         /// <summary>
         /// Stops only the coroutines that were started by this method name.
         /// </summary>
@@ -390,8 +380,6 @@ namespace UnityEngine
         private Transform parentTransform;
         private Vector3 localPos;
         private Quaternion localRot = Quaternion.identity;
-
-        public Vector3 localScale { get; set; } = Vector3.one;
 
         public Vector3 localPosition
         {
@@ -483,11 +471,6 @@ namespace UnityEngine
             localRot = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
-        public void Translate(Vector3 translation)
-        {
-            position = position + rotation * translation;
-        }
-
         public IEnumerator GetEnumerator()
         {
             return children.ToList().GetEnumerator();
@@ -505,7 +488,6 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Vector2 sizeDelta { get; set; }
     }
 
     public class YieldInstruction
