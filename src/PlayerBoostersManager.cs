@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// While ignoreCollision is set a booster carries the player through obstacles, and a perfect
-/// jump shows no banner.
+/// The player's boosters: while ignoreCollision is set, a perfect jump shows no banner.
 /// </summary>
 public class PlayerBoostersManager : MonoBehaviour
 {
