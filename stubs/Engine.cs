@@ -165,7 +165,7 @@ namespace UnityEngine
                 script.started = true;
                 MethodInfo start = Find(script.GetType(), "Start");
                 if (start != null && Invoke(script, start, null) is IEnumerator routine)
-                    StartCoroutine(script, routine, null);
+                    StartCoroutine(script, routine);
             }
         }
 
@@ -273,9 +273,9 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, methodName = methodName };
+            Coroutine c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Advance(c);

@@ -352,15 +352,15 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Engine.StartCoroutine(this, routine, null);
+            return Engine.StartCoroutine(this, routine);
         }
 
         /// <summary>
-        /// Stops only the coroutines that were started by this method name.
+        /// Stops the coroutines started by this method name; here every coroutine is started from an
+        /// IEnumerator, so none has a name and none stops.
         /// </summary>
         public void StopCoroutine(string methodName)
         {
-            Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
         }
 
         public void StopAllCoroutines()
@@ -491,7 +491,6 @@ namespace UnityEngine
     public class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string methodName;
         internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waiting;
         internal int frame;

@@ -71,8 +71,7 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue)
         {
-            object value;
-            return Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetInt(string key, int value)
@@ -87,8 +86,7 @@ namespace UnityEngine
 
         public static float GetFloat(string key, float defaultValue)
         {
-            object value;
-            return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetFloat(string key, float value)
@@ -103,13 +101,21 @@ namespace UnityEngine
 
         public static string GetString(string key, string defaultValue)
         {
-            object value;
-            return Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
+            return Get(key, defaultValue);
         }
 
         public static void SetString(string key, string value)
         {
             Values[key] = value;
+        }
+
+        /// <summary>
+        /// The value saved under the key when it has this type, else the default.
+        /// </summary>
+        static T Get<T>(string key, T defaultValue)
+        {
+            object value;
+            return Values.TryGetValue(key, out value) && value is T ? (T)value : defaultValue;
         }
 
         public static void Save()
