@@ -6,9 +6,12 @@ using UnityEngine;
 /// </summary>
 public class AdsManager : SingeltonBase<AdsManager>
 {
+    /// <summary>
+    /// Loads the interstitial that DisplayAd shows later.
+    /// </summary>
     public void RequestForAd()
     {
-        ShowInterstitial();
+        AdNetwork.RequestInterstitial();
     }
 
     public void DisplayAd()

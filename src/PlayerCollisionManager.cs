@@ -66,6 +66,7 @@ public class PlayerCollisionManager : MonoBehaviour
         if (isFirst)
         {
             SingletonForScripts<References>.Instance.LevelSucessfullEffect.SetActive(true);
+            SingletonForScripts<References>.Instance._EventHandlerHUD.HideHUD(0.5f);
             SingletonForScripts<References>.Instance._manager.GetComponent<GameOverManager>().LevelComplete();
         }
         else

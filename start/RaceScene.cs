@@ -260,6 +260,7 @@ public static class RaceScene
         anim.AddState("Jump", new Jump());
         anim.AddState("PlayerJump", new PlayerJump());
         anim.AddState("Lose", new Lose());
+        anim.AddState("Win");
         anim.AddState("Death", new Death());
         player.AddComponent<PlayerController>();
         player.AddComponent<PlayerAnimation>();

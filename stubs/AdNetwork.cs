@@ -1,6 +1,6 @@
 // Stands in for the ad network's SDK: interstitials and rewarded videos. Nothing is shown; each ad
-// that shows is written to the log. The setting GAME_ADS = "0" means the network has no ad to
-// give; it is read on every request.
+// requested or shown is written to the log. The setting GAME_ADS = "0" means the network has no ad
+// to give; it is read each time an ad would show.
 using System;
 using UnityEngine;
 
@@ -9,6 +9,11 @@ public static class AdNetwork
     static bool HasAd()
     {
         return Environment.GetEnvironmentVariable("GAME_ADS") != "0";
+    }
+
+    public static void RequestInterstitial()
+    {
+        Debug.Log("Ad: interstitial requested");
     }
 
     public static void ShowInterstitial()

@@ -72,6 +72,9 @@ public class RaceTests
         Assert.Contains("btn_Push alpha=0 (button off)", Show("Hud"));
         Play.Type("wait 3.5");
         Assert.True(Play.Logged("Sound: GOSOUND") && Play.Logged("progression Start"));
+        // The preview only loads the interstitial that the race start shows.
+        Assert.True(Play.Logged("Ad: interstitial requested"));
+        Assert.Equal(1, Engine.Log.Count(l => l == "Ad: interstitial shown"));
         Assert.Contains("btn_Push alpha=1 (button)", Show("Hud"));
         Assert.Contains("text=\"15", Show("CurrentSpeed"));
         Assert.Contains("state=Run", Show("Player"));
@@ -112,23 +115,36 @@ public class RaceTests
         Clean();
     }
 
-    [Fact]
-    public void PerfectJumpCheersAndCounts()
+    /// <summary>Steers out of the lane around the hurdle, which counts as a perfect jump.</summary>
+    static void PerfectJump()
     {
-        Race();
         Play.Type("click btn_Push");
         PastTutorial("click btn_Push", "wait 0.1");
-        // Steer out of the lane around the hurdle.
         Until(() => At("Player").z > 45f, "click btn_Push", "wait 0.02");
         Play.Type("tilt -0.5");
         Until(() => At("Player").x < -7.5f);
         Play.Type("tilt 0");
         Until(() => Play.Logged("Sound: CHEERS"));
+    }
+
+    [Fact]
+    public void PerfectJumpCheersCountsAndKeepsTheLevelsBestStars()
+    {
+        Race();
+        PerfectJump();
         Assert.Contains("text=\"1\"", Show("ExcellentJumpsResult"));
         Assert.Contains("state=PerfectJump", Show("PerfectJump"));
         Assert.NotNull(Find("JumpSucessEffect"));
         Assert.Equal(1, Find("Manager").GetComponent<StarsManager>().PerfectJumpCount);
         Assert.False(Play.Logged("BOOS"));
+        Assert.StartsWith("1,", PlayerPrefs.GetString("LevelsStars", ""));
+
+        // Another run on the same data: one perfect jump lowers no better best.
+        Host.Launch("race");
+        Until(() => Play.Logged("Sound: GOSOUND"));
+        UserPrefs.LevelsStars[0] = 2;
+        PerfectJump();
+        Assert.StartsWith("2,", PlayerPrefs.GetString("LevelsStars", ""));
         Clean();
     }
 
@@ -184,7 +200,11 @@ public class RaceTests
         Assert.True(Play.Logged("LevelComplete:DoubleBetMode"));
         Assert.NotNull(GameObject.FindWithTag("RateUsConfirmation"));
         Assert.NotEqual("", PlayerPrefs.GetString("doubleBetModeTime", ""));
+        Assert.Contains("state=Win", Show("Player"));
         Play.Type("wait 2");
+        Assert.Equal(0f, Find("Player").GetComponent<PlayerController>().translateSpeed);
+        // The HUD went at the finish, so a push sends the stopped horse nowhere.
+        Play.Type("click btn_Push", "wait 1");
         Assert.Equal(0f, Find("Player").GetComponent<PlayerController>().translateSpeed);
         Clean();
     }
