@@ -102,6 +102,7 @@ public class CameraCollisionController : MonoBehaviour {
 		positionChangeZ = cameraBodyCloseUpTransform.localPosition.z - cameraOriginalPosition.z;
 		rotationChangeX = cameraBodyCloseUpTransform.localEulerAngles.x - cameraOriginalRotation.x;
 
+		StopAllCoroutines();
 		StartCoroutine(OnCollisionCameraSwitch());
 		
 	}
@@ -113,6 +114,7 @@ public class CameraCollisionController : MonoBehaviour {
 		positionChangeZ = cameraBodyCloseUpTransform.localPosition.z - cameraOriginalPosition.z;
 		rotationChangeX = cameraBodyCloseUpTransform.localEulerAngles.x - cameraOriginalRotation.x;
 	
+		StopAllCoroutines();
 		StartCoroutine(OnNoCollisionCameraSwitch());
 		
 	}

@@ -27,7 +27,7 @@ public class CameraShake : MonoBehaviour {
 
         if (shake > 0)
         {
-            camTransform.localPosition = camTransform.localPosition + Random.insideUnitSphere * shakeAmount;
+            camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
             // shake counts down in seconds scaled by decreaseFactor; for example, 0.5 with factor
             // 1 lasts half a second.
             shake -= Time.deltaTime * decreaseFactor;

@@ -105,8 +105,6 @@ public class FadeInOut : SingeltonBase<FadeInOut>
 
 	public new void StopAllCoroutines()
 	{
-		// The string overload stops only coroutines started by name, so FadeOut started through
-		// StartCoroutine(IEnumerator) keeps running.
-		StopCoroutine("FadeOut");
+		base.StopAllCoroutines();
 	}
 }

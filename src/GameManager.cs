@@ -312,6 +312,7 @@ public class GameManager : SingeltonBase<GameManager> {
 			slotMachineNumber[i] = int.Parse("" + coinSplit[i]);
 		}
 
+		StopAllCoroutines();
 		int imageArrayPosition = 0;
 		for (int i = slotMachineNumber.Length-1; i >= 0; i--) 
 		{
@@ -327,11 +328,12 @@ public class GameManager : SingeltonBase<GameManager> {
 		float yposition = changeFactor * ChangeFactorDecision(currentNumber, number);
 		yposition = image.anchoredPosition.y + yposition;
 
-		while (true) 
+		while (Mathf.Abs(image.anchoredPosition.y - yposition) > 0.5f) 
 		{
 			yield return new WaitForSeconds(0.01f);
 			image.anchoredPosition = Vector2.Lerp(image.anchoredPosition, new Vector2(image.anchoredPosition.x, yposition), Time.deltaTime);
 		}
+		image.anchoredPosition = new Vector2(image.anchoredPosition.x, yposition);
 	}
 
 	int GetCurrentNumber(RectTransform image)

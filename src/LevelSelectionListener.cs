@@ -105,13 +105,13 @@ public class LevelSelectionListener : MonoBehaviour
     IEnumerator FillStarBars(float limit, int index)
     {
         // Lerp closes a fraction deltaTime of the remaining gap each step, so fill approaches the
-        // limit but never exceeds it; the loop ends only if an image clamps fillAmount at 1 (the
-        // three-star case) or when the object is destroyed.
-        while (BrightStarsForAllLevels[index].fillAmount <= limit)
+        // limit but never reaches it; near the limit the bar is set to it and the loop ends.
+        while (BrightStarsForAllLevels[index].fillAmount < limit - 0.01f)
         {
             BrightStarsForAllLevels[index].fillAmount = Mathf.Lerp(BrightStarsForAllLevels[index].fillAmount, limit, Time.deltaTime);
             yield return new WaitForSeconds(0.01f);
         }
+        BrightStarsForAllLevels[index].fillAmount = limit;
 
     }
     /// <summary>

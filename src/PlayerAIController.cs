@@ -29,7 +29,7 @@ public class PlayerAIController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        body.MovePosition(transform.position + transform.forward * speed * Time.fixedDeltaTime);
+        body.MovePosition(transform.position + transform.forward * speed * Time.deltaTime);
     
         Rotation();
 
@@ -59,7 +59,7 @@ public class PlayerAIController : MonoBehaviour
             LookTowardNextPoint.x = 0;
             LookTowardNextPoint.z = 0;
             transform.rotation =
-                Quaternion.Lerp(transform.rotation, LookTowardNextPoint, Time.fixedDeltaTime * turnSpeed);
+                Quaternion.Lerp(transform.rotation, LookTowardNextPoint, Time.deltaTime * turnSpeed);
         }
         else
         {
@@ -81,7 +81,7 @@ public class PlayerAIController : MonoBehaviour
             LookTowardNextPoint.x = 0;
             LookTowardNextPoint.z = 0;
             transform.rotation =
-                Quaternion.Lerp(transform.rotation, LookTowardNextPoint, Time.fixedDeltaTime * turnSpeed);
+                Quaternion.Lerp(transform.rotation, LookTowardNextPoint, Time.deltaTime * turnSpeed);
         }
     }
 }

@@ -222,6 +222,7 @@ public class References :SingletonForScripts<References>
             scoreArray[i] = int.Parse("" + charArray[i]);
         }
 
+        StopAllCoroutines();
         int j = 0;
         for (int i = scoreArray.Length -1; i >= 0; i--)
         {
@@ -239,11 +240,12 @@ public class References :SingletonForScripts<References>
         float yposition = changeFactor * ChangeFactorDecision(currentNumber, number);
 
         yposition = image.anchoredPosition.y + yposition;
-        while (true)
+        while (Mathf.Abs(image.anchoredPosition.y - yposition) > 0.5f)
         {
             yield return new WaitForSeconds(0.01f);
             image.anchoredPosition = Vector2.Lerp(image.anchoredPosition, new Vector2(image.anchoredPosition.x, yposition), Time.deltaTime);
         }
+        image.anchoredPosition = new Vector2(image.anchoredPosition.x, yposition);
     }
 
     /// <summary>

@@ -28,9 +28,10 @@ public class ScreenShot : MonoBehaviour {
 		yield return 0;
 		
 		byte[] bytes = texture.EncodeToPNG();
+		System.IO.Directory.CreateDirectory(Application.dataPath + "/Desktop");
 
  		System.IO.File.WriteAllBytes(  
-                    Application.dataPath + "Desktop/testscreen-"+count+".png", bytes);  
+                    Application.dataPath + "/Desktop/testscreen-"+count+".png", bytes);  
 
 		count++;
 		// Texture2D is a native asset that garbage collection does not free, so it is destroyed

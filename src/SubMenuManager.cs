@@ -87,7 +87,7 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
     {
         switch (previousGameState)
         {
-            // Level complete and rate-us spawn nothing in SwitchMenu, so there is nothing to find.
+            // Level complete spawns nothing in SwitchMenu, so there is nothing to find.
             case GameManager.GameState.LEVELCOMPLETE:
                 break;
             case GameManager.GameState.LEVELSKIP:
@@ -105,7 +105,8 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
                 }
                 break;
             case GameManager.GameState.RATEUS:
-
+                testTemp = GameObject.FindWithTag("RateUsConfirmation");
+                Destroy(testTemp);
                 break;
             case GameManager.GameState.LEVELSETTINGS:
                 testTemp = GameObject.FindWithTag("LevelSettings");
@@ -145,6 +146,10 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
                 break;
             case GameManager.GameState.LOCKEDLEVELUNLOCK:
                 testTemp = GameObject.FindWithTag("LockedLevelSkip");
+                Destroy(testTemp);
+                break;
+            case GameManager.GameState.PAUSED:
+                testTemp = GameObject.FindWithTag("ParkingAchieved");
                 Destroy(testTemp);
                 break;
             default:

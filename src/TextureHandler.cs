@@ -37,10 +37,10 @@ public class TextureHandler : MonoBehaviour
 
 	void DecideNPCTexture ()
 	{
-			// An NPC takes the first free index from 0 to 4; if all are taken, it keeps its
-			// current materials.
+			// An NPC takes the first free index from 0 to 4 other than the player's; if all are
+			// taken, it keeps its current materials.
 			for (int i =0; i<5; i++) {
-					if (!SingletonForScripts <LevelsDataManager>.Instance.materialsChecker.Contains (i)) {
+					if (i != UserPrefs.playerID && !SingletonForScripts <LevelsDataManager>.Instance.materialsChecker.Contains (i)) {
 
 							setTexture (i);
 							SingletonForScripts <LevelsDataManager>.Instance.materialsChecker.Add (i);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -23,8 +22,6 @@ public static class Host
         ResetStatics();
         MenuScene.Register();
         RaceScene.Register();
-        // The device's desktop, where the screenshot tool writes.
-        Directory.CreateDirectory(Application.dataPath + "Desktop");
         SceneManager.LoadScene(scene == "race" ? "Race" : "Menu");
         Engine.Step();
     }

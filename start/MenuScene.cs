@@ -17,7 +17,7 @@ public static class MenuScene
         Resources.Register("uGUIMenus/LevelOutOfCoins", () => Notice("LevelOutOfCoins", "LevelOutOfCoins", "Not enough coins"));
         Resources.Register("uGUIMenus/RateUsConfirmation", () => Notice("RateUsConfirmation", "RateUsConfirmation", "Enjoying the race? Rate us"));
         Resources.Register("uGUIMenus/LevelUnlockEpisode", () => Notice("LevelUnlockEpisode", "LevelUnlockEpisode", "New episode unlocked"));
-        Resources.Register("uGUIMenus/ParkingAchieved", () => Notice("ParkingAchieved", null, "Parking achieved"));
+        Resources.Register("uGUIMenus/ParkingAchieved", () => Notice("ParkingAchieved", "ParkingAchieved", "Parking achieved"));
         Resources.Register("uGUIMenus/LevelSettings", LevelSettings);
         Resources.Register("uGUIMenus/LevelThankyou", LevelThankyou);
         Resources.Register("uGUIMenus/StoreMenu", StoreMenu);

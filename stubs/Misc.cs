@@ -71,7 +71,7 @@ namespace UnityEngine
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
 
         /// <summary>
-        /// The data folder (setting GAME_DATA_DIR), ending with a separator.
+        /// The data folder (setting GAME_DATA_DIR), with no separator at its end.
         /// </summary>
         public static string dataPath
         {
@@ -80,7 +80,7 @@ namespace UnityEngine
                 string folder = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
                 if (string.IsNullOrEmpty(folder))
                     folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".horse-racing");
-                return Path.GetFullPath(folder) + Path.DirectorySeparatorChar;
+                return Path.TrimEndingDirectorySeparator(Path.GetFullPath(folder));
             }
         }
 

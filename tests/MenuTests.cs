@@ -68,6 +68,17 @@ public class MenuTests
         Assert.Contains("RateUsConfirmation [RateUsConfirmation]", Show("RateUsConfirmation"));
         Play.Type("click btn_Ok");
         Assert.Equal("", Show("RateUsConfirmation"));
+
+        // The next state's change takes each of these popups away.
+        GameManager.Instance.ChangeState(GameManager.GameState.PAUSED);
+        Assert.Contains("Parking achieved", Show("ParkingAchieved"));
+        GameManager.Instance.ChangeState(GameManager.GameState.RATEUS);
+        Play.Type("wait 0.1");
+        Assert.Equal("", Show("ParkingAchieved"));
+        Assert.Contains("Rate us", Show("RateUsConfirmation"));
+        GameManager.Instance.ChangeState(GameManager.GameState.MAINMENU);
+        Play.Type("wait 0.1");
+        Assert.Equal("", Show("RateUsConfirmation"));
         Assert.Empty(Engine.Errors);
     }
 

@@ -54,6 +54,10 @@ public class RaceTests
         Play.Fresh("race");
         Assert.Contains("LoadingBackground alpha=1", Show("FakeLoading"));
         Assert.Contains("Tutorial Level : Get familiar with the controls!", Show("player_Preview_HUD"));
+        // The preview runs at 25 a second, whatever the frame rate.
+        Vector3 from = At("Player");
+        Play.Type("wait 0.25");
+        Assert.InRange(Vector3.Distance(from, At("Player")), 6f, 6.3f);
         string hud = Show("Hud");
         Assert.Equal(4, hud.Split("AIHorsebar").Length - 1);
         Assert.Equal("MapPoints0", Kept("MiniMap"));
@@ -63,7 +67,7 @@ public class RaceTests
         Assert.Equal(5, Engine.Objects.Where(o => o.name == "Pony").Select(o => o.GetComponent<SkinnedMeshRenderer>().material.name).Distinct().Count());
         Assert.Equal("pony1", Find("Player").transform.Find("EmptyBody").Find("Pony").GetComponent<SkinnedMeshRenderer>().material.name);
 
-        Play.Type("wait 1");
+        Play.Type("wait 0.75");
         Assert.True(At("Player").z > -40f, "the preview runs the player towards its stall");
         Play.Type("click btn_Skip", "wait 0.6");
         Assert.Equal(new Vector3(-6f, 0f, 0f), At("Player"));
@@ -256,12 +260,16 @@ public class RaceTests
         Play.Type("wait 1.5");
         Assert.True(Variables.cameraDistance > 7f);
         Assert.Equal(At("Player").z - Variables.cameraDistance, At("Main Camera").z, 0.5f);
-        PastTutorial();
+        PastTutorial("click btn_Push", "wait 0.1");
         Until(() => body.localPosition.z > 2.9f);
         Until(() => body.localPosition.z == 0f);
         Play.Type("mouse 400 100");
         Assert.NotEqual(new Vector3(0f, 0f, 10f), At("Target"));
         Assert.True(At("Target").z > At("Main Camera").z);
+        // Through the finish, quicker than a switch, the camera still comes back to rest.
+        Until(() => At("Main Camera").z > 203f, "click btn_Push", "wait 0.1");
+        Play.Type("wait 0.5");
+        Assert.Equal(Vector3.zero, body.localPosition);
         Clean();
     }
 
