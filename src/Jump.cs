@@ -4,12 +4,12 @@ public class Jump : StateMachineBehaviour {
     /// <summary>
     /// Speed the AINPC had before the jump, put back in OnStateExit.
     /// </summary>
-    private float temp;
+    private float speedBeforeJump;
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
         if (animator.gameObject.GetComponent<AINPC>())
         {
             // Saved before MoveSpeed overwrites it, otherwise the pre-jump speed would be lost.
-            temp = animator.gameObject.GetComponent<AINPC>().MoveSpeed;
+            speedBeforeJump = animator.gameObject.GetComponent<AINPC>().MoveSpeed;
             MoveSpeed(animator);
         }
     }
@@ -18,7 +18,7 @@ public class Jump : StateMachineBehaviour {
         // Runners without AINPC are never touched, on entry or on exit.
         if (animator.gameObject.GetComponent<AINPC>())
         {
-            animator.gameObject.GetComponent<AINPC>().MoveSpeed = temp;
+            animator.gameObject.GetComponent<AINPC>().MoveSpeed = speedBeforeJump;
         }
     }
 

@@ -6,11 +6,11 @@ public class MovementEffect : MonoBehaviour
  	public Vector2 a,b;
 	public bool aTob,bToa;
     public float speed;
-    RectTransform Data;
+    RectTransform rectTransform;
 
     void Start()
     {
-        Data = GetComponent<RectTransform>();
+        rectTransform = GetComponent<RectTransform>();
     }
 
     void Update()
@@ -23,11 +23,11 @@ public class MovementEffect : MonoBehaviour
         }
         else if (aTob)
         {
-            Data.anchoredPosition = Vector2.Lerp(Data.anchoredPosition, b, Time.deltaTime * speed);
+            rectTransform.anchoredPosition = Vector2.Lerp(rectTransform.anchoredPosition, b, Time.deltaTime * speed);
         }
         else if (bToa)
         {
-            Data.anchoredPosition = Vector2.Lerp(Data.anchoredPosition, a, Time.deltaTime * speed);
+            rectTransform.anchoredPosition = Vector2.Lerp(rectTransform.anchoredPosition, a, Time.deltaTime * speed);
         }
     }
 }

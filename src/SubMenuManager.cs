@@ -91,66 +91,66 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
             case GameManager.GameState.LEVELCOMPLETE:
                 break;
             case GameManager.GameState.LEVELSKIP:
-                GameObject testTemp = GameObject.FindWithTag("LockedLevelSkip");
-                if (testTemp != null)
+                GameObject previousMenu = GameObject.FindWithTag("LockedLevelSkip");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.OUTOFCOINS:
-                testTemp = GameObject.FindWithTag("LevelOutOfCoins");
-                if (testTemp != null)
+                previousMenu = GameObject.FindWithTag("LevelOutOfCoins");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.RATEUS:
-                testTemp = GameObject.FindWithTag("RateUsConfirmation");
-                Destroy(testTemp);
+                previousMenu = GameObject.FindWithTag("RateUsConfirmation");
+                Destroy(previousMenu);
                 break;
             case GameManager.GameState.LEVELSETTINGS:
-                testTemp = GameObject.FindWithTag("LevelSettings");
-                if (testTemp != null)
+                previousMenu = GameObject.FindWithTag("LevelSettings");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.PAUSEMENU:
                 // The pause menu prefab is found by the LevelExit tag, not by its own name.
-                testTemp = GameObject.FindWithTag("LevelExit");
-                if (testTemp != null)
+                previousMenu = GameObject.FindWithTag("LevelExit");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.THANKYOU:
-                testTemp = GameObject.FindWithTag("LevelThankyou");
-                if (testTemp != null)
+                previousMenu = GameObject.FindWithTag("LevelThankyou");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.EPISODEUNLOCK:
-                testTemp = GameObject.FindWithTag("LevelUnlockEpisode");
-                if (testTemp != null)
+                previousMenu = GameObject.FindWithTag("LevelUnlockEpisode");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.STORE:
-                testTemp = GameObject.FindWithTag("StoreMenu");
-                if (testTemp != null)
+                previousMenu = GameObject.FindWithTag("StoreMenu");
+                if (previousMenu != null)
                 {
-                    Destroy(testTemp);
+                    Destroy(previousMenu);
                 }
                 break;
             case GameManager.GameState.LOCKEDLEVELUNLOCK:
-                testTemp = GameObject.FindWithTag("LockedLevelSkip");
-                Destroy(testTemp);
+                previousMenu = GameObject.FindWithTag("LockedLevelSkip");
+                Destroy(previousMenu);
                 break;
             case GameManager.GameState.PAUSED:
-                testTemp = GameObject.FindWithTag("ParkingAchieved");
-                Destroy(testTemp);
+                previousMenu = GameObject.FindWithTag("ParkingAchieved");
+                Destroy(previousMenu);
                 break;
             default:
                 break;
