@@ -19,7 +19,7 @@ public class CompetitorStable : MonoBehaviour
 			}
 			// Removing PlayerAIController hands control back; the check avoids destroying a
 			// missing component.
-			if ((bool)collide.attachedRigidbody.GetComponent<PlayerAIController>())
+			if (collide.attachedRigidbody.GetComponent<PlayerAIController>())
 			{
 				Object.Destroy(collide.attachedRigidbody.GetComponent<PlayerAIController>());
 			}

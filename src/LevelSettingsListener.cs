@@ -45,8 +45,8 @@ public class LevelSettingsListener : MonoBehaviour
         // below always have a source.
         if (GameObject.FindWithTag("Referrer") == null)
         {
-            GameObject levelFailRef = (GameObject)Instantiate(Resources.Load("Referrer"));
-            references = levelFailRef.GetComponent<ReferenceScript>();
+            GameObject referrer = (GameObject)Instantiate(Resources.Load("Referrer"));
+            references = referrer.GetComponent<ReferenceScript>();
         }
         else
         {
@@ -122,15 +122,13 @@ public class LevelSettingsListener : MonoBehaviour
         if (UserPrefs.isSound)
         {
             UserPrefs.isSound = false;
-            Sprite offSprite = references.GetSprite("sound-off");
-            btnSound.GetComponent<Image>().sprite = offSprite;
+            btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-off");
             SoundManager.Instance.MuteSound();
         }
         else
         {
             UserPrefs.isSound = true;
-            Sprite onSprite = references.GetSprite("sound-on");
-            btnSound.GetComponent<Image>().sprite = onSprite;
+            btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-on");
             SoundManager.Instance.UnMuteSound();
         }
 
@@ -172,8 +170,7 @@ public class LevelSettingsListener : MonoBehaviour
     /// </summary>
     public void TiltSensitivityChanged()
     {
-        float value = scrollBar.value ;
-        UserPrefs.SenstivityValue = value;
+        UserPrefs.SenstivityValue = scrollBar.value;
         UserPrefs.Save();
     }
 

@@ -130,7 +130,7 @@ public class References :SingletonForScripts<References>
 	{
 		 
 		wrongWayTriggers = GetPath(wrongWayTriggerParent , wrongWayTriggers);
-		if ((int)Variables.currentModeType == 0) {
+		if (Variables.currentModeType == Variables.ModeType.NormalMode) {
 			for (int i = 0; i < wrongWayTriggers.Length; i++) {
 				if (i == UserPrefs.currentLevel) { 
 					
@@ -171,7 +171,7 @@ public class References :SingletonForScripts<References>
 	public void MapSystem()
 	{
 		MapPointsParent = GetPath(MapPointsMainParent , MapPointsParent );
-		if ((int)Variables.currentModeType == 0) {
+		if (Variables.currentModeType == Variables.ModeType.NormalMode) {
 			for (int i = 0; i < MapPointsParent.Length; i++) {
 				if (i == UserPrefs.currentLevel) { 
 					MapPointsParent [i].gameObject.SetActive (true);
@@ -212,8 +212,7 @@ public class References :SingletonForScripts<References>
     /// </summary>
     public void SlotMachineEffect(int score, RectTransform[] images)
     {
-        string tempString = ""+score;
-        char[] charArray = tempString.ToCharArray();
+        char[] charArray = ("" + score).ToCharArray();
 
         int[] scoreArray = new int[charArray.Length];
 
