@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 8: the menu scene played through typed commands.
+/// The menu scene played through typed commands.
 /// </summary>
 public class MenuTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 16: the tools (the FPS label, the screenshot, the slot-machine digits, the debug print).
+/// The tools (the FPS label, the screenshot, the slot-machine digits, the debug print).
 /// </summary>
 public class ToolTests
 {
